@@ -70,7 +70,7 @@ public static class Juego
 	public static void Jugar(float hasta, params (float Segundos, string Accion)[] acciones)
 	{
 		var pendientes = new Queue<(float Segundos, string Accion)>(acciones.OrderBy(a => a.Segundos));
-		while (Time.time < hasta)
+		while (Time.time < hasta - 0.001f)
 		{
 			if (Time.time >= SiguienteLinea - 0.001f)
 			{
