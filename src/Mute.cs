@@ -58,7 +58,7 @@ public class Mute : MonoBehaviour
             AudioListener.volume = 0f;
             Muted = true;
             BotonMute.image.sprite = SpriteMute;
-            if (!Muted)
+            if (Muted)
             {
                 PlayerPrefs.SetInt("Muted", 1);
             }
@@ -73,7 +73,7 @@ public class Mute : MonoBehaviour
             AudioListener.volume = 0.1f;
             Muted = false;
             BotonMute.image.sprite = SpriteSonido;
-            if (!Muted)
+            if (Muted)
             {
                 PlayerPrefs.SetInt("Muted", 1);
             }

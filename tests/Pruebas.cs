@@ -110,6 +110,16 @@ public class Pruebas
 	}
 
 	[Fact]
+	public void MuteGuardaUnoSilenciadoYCeroConSonido()
+	{
+		Juego.Construir("Pollo");
+		Juego.Jugar(0.1f, (0, "mute"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Muted"));
+		Juego.Jugar(0.2f, (0.1f, "mute"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Muted"));
+	}
+
+	[Fact]
 	public void PolvillosTomanElColorDelSkinTPYSeEmpujanALaIzquierda()
 	{
 		Juego.Construir("Boo");
