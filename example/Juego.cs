@@ -70,6 +70,7 @@ public static class Juego
 	public static void Jugar(float hasta, params (float Segundos, string Accion)[] acciones)
 	{
 		var pendientes = new Queue<(float Segundos, string Accion)>(acciones.OrderBy(a => a.Segundos));
+		Mute mute = GameObject.Find("Mute").GetComponent<Mute>();
 		while (Time.time < hasta - 0.001f)
 		{
 			if (Time.time >= SiguienteLinea - 0.001f)
@@ -81,7 +82,6 @@ public static class Juego
 			// A tap presses on "UsarHabilidad" for one frame, a miss on empty sky.
 			Input.pulsado = accion == "tap" || accion == "miss";
 			Input.mousePosition = accion == "miss" ? Cielo : Boton;
-			Mute mute = GameObject.Find("Mute").GetComponent<Mute>();
 			if (accion == "mute")
 			{
 				mute.FuncionMutear();
