@@ -34,23 +34,21 @@ public class CR_Pollo : MonoBehaviour
 	public void Update()
 	{
 		// Scroll para salir del fondo de pantalla
-		bool verdadero = true;
 		// Anything below y = -3 is snapped to y = -1, keeping its x, z and velocity.
-		if ((!(gameObject.transform.position.y >= -3) ? true : false))
+		if (!(gameObject.transform.position.y >= -3))
 		{
-			int nuevaY = -1;
 			UnityEngine.Vector3 posicion = gameObject.transform.position;
-			posicion.y = nuevaY;
+			posicion.y = -1;
 			gameObject.transform.position = posicion;
 		}
 		// Manipulacion del personaje
-		if ((transform.position.z == 20 ? true : false) && ((bool)((UnityEngine.SpriteRenderer)GetComponent(typeof(UnityEngine.SpriteRenderer))).enabled == verdadero))
+		if (transform.position.z == 20 && ((UnityEngine.SpriteRenderer)GetComponent(typeof(UnityEngine.SpriteRenderer))).enabled)
 		{
 			((UnityEngine.SpriteRenderer)GetComponent(typeof(UnityEngine.SpriteRenderer))).enabled = false;
 		}
 		// Only the character at z = 0 is active; one moved to z = 20 is hidden and ignores input
 		// and gravity.
-		if ((transform.position.z == 0 ? true : false))
+		if (transform.position.z == 0)
 		{
 			if (!((UnityEngine.SpriteRenderer)GetComponent(typeof(UnityEngine.SpriteRenderer))).enabled)
 			{
@@ -61,49 +59,48 @@ public class CR_Pollo : MonoBehaviour
 			Rayo = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
 			// The click counts only if the ray from the mouse hits some collider; the name of that
 			// collider is what gets compared.
-			if ((UnityEngine.Physics.Raycast(Rayo, out Hit) && UnityEngine.Input.GetMouseButtonDown(0) ? true : false))
+			if (UnityEngine.Physics.Raycast(Rayo, out Hit) && UnityEngine.Input.GetMouseButtonDown(0))
 			{
 				ClickEnPantalla = Hit.collider.name;
 			}
-			if ((!PolloAterrizo ? true : false))
+			if (!PolloAterrizo)
 			{
 				anim.SetBool("PolloGround", false);
 			}
-			if ((PolloAterrizo == verdadero ? true : false))
+			if (PolloAterrizo)
 			{
 				anim.SetBool("PolloGround", true);
 				VampiroPuf = true;
 			}
 			// Extra downward pull scaled by frame time, about 10 units per second of velocity each
 			// second, added on top of the Rigidbody's own gravity.
-			GetComponent<Rigidbody>().AddForce(new UnityEngine.Vector3((int)0, -10 * UnityEngine.Time.deltaTime, (int)0), UnityEngine.ForceMode.VelocityChange);
-			if ((!PolloAterrizo && ClickEnPantalla == "UsarHabilidad" ? true : false))
+			GetComponent<Rigidbody>().AddForce(new UnityEngine.Vector3(0, -10 * UnityEngine.Time.deltaTime, 0), UnityEngine.ForceMode.VelocityChange);
+			if (!PolloAterrizo && ClickEnPantalla == "UsarHabilidad")
 			{
 				// In the air a click sets the upward speed to 0.2 unless it is already 0.5 or
 				// more, so a flap stops the fall without adding lift.
-				if ((!((float)GetComponent<Rigidbody>().velocity.y >= 0.5 ? true : false)))
+				if (!(GetComponent<Rigidbody>().velocity.y >= 0.5))
 				{
-					float nuevaVelocidadY = 0.2f;
 					UnityEngine.Vector3 velocidad = GetComponent<Rigidbody>().velocity;
-					velocidad.y = nuevaVelocidadY;
+					velocidad.y = 0.2f;
 					GetComponent<Rigidbody>().velocity = velocidad;
-					if ((!Sonidos.isPlaying ? true : false))
+					if (!Sonidos.isPlaying)
 					{
 						PlaySonido();
 					}
 				}
 			}
-			if ((PolloAterrizo == verdadero && ClickEnPantalla == "UsarHabilidad" ? true : false))
+			if (PolloAterrizo && ClickEnPantalla == "UsarHabilidad")
 			{
-				// The speed is cast to int, so any upward speed below 5 allows the 5 unit jump.
-				if ((!((int)GetComponent<Rigidbody>().velocity.y >= 5 ? true : false)))
+				// Any upward speed below 5 allows the 5 unit jump.
+				if (!(GetComponent<Rigidbody>().velocity.y >= 5))
 				{
-					GetComponent<Rigidbody>().AddForce(new UnityEngine.Vector3((int)0, (int)5, (int)0), UnityEngine.ForceMode.VelocityChange);
+					GetComponent<Rigidbody>().AddForce(new UnityEngine.Vector3(0, 5, 0), UnityEngine.ForceMode.VelocityChange);
 					// Cleared at once so the in-air branch does not take the same click on a later
 					// frame before the collision callbacks update it.
 					PolloAterrizo = false;
 					Escenario.UsosPollo++;
-					if ((!Sonidos.isPlaying ? true : false))
+					if (!Sonidos.isPlaying)
 					{
 						PlaySonido();
 					}
@@ -114,21 +111,20 @@ public class CR_Pollo : MonoBehaviour
 	public virtual void PlaySonido()
 	{
 		// Sonidos del personaje
-		bool verdadero = true;
 		// The clip and volume are picked by the GameObject name; a name not listed plays nothing.
-		if ((((bool)(gameObject.name == "Pollo" || gameObject.name == "HiipoPan" ? true : false)) ? true : false))
+		if (gameObject.name == "Pollo" || gameObject.name == "HiipoPan")
 		{
 			clip = (UnityEngine.AudioClip)UnityEngine.Resources.Load("SFX/PolloAleteoSFX");
 			Sonidos.PlayOneShot(clip, 2);
 		}
-		if ((((bool)(gameObject.name == "Goomba" ? true : false)) ? true : false))
+		if (gameObject.name == "Goomba")
 		{
 			clip = (UnityEngine.AudioClip)UnityEngine.Resources.Load("SFX/GoombaSFX");
 			Sonidos.PlayOneShot(clip, 0.9f);
 		}
-		if ((((bool)(gameObject.name == "Vampiro" ? true : false)) ? true : false))
+		if (gameObject.name == "Vampiro")
 		{
-			if ((VampiroPuf == verdadero ? true : false))
+			if (VampiroPuf)
 			{
 				VampiroPuf = false;
 				clip = (UnityEngine.AudioClip)UnityEngine.Resources.Load("SFX/VampiroPufSFX");
@@ -140,7 +136,7 @@ public class CR_Pollo : MonoBehaviour
 				Sonidos.PlayOneShot(clip, 3);
 			}
 		}
-		if ((((bool)(gameObject.name == "Pidgey" ? true : false)) ? true : false))
+		if (gameObject.name == "Pidgey")
 		{
 			clip = (UnityEngine.AudioClip)UnityEngine.Resources.Load("SFX/PidgeySFX");
 			Sonidos.PlayOneShot(clip, 2);
@@ -149,7 +145,7 @@ public class CR_Pollo : MonoBehaviour
 	public virtual void OnCollisionStay(UnityEngine.Collision collision)
 	{
 		// Deteccion de colision con suelos
-		if ((collision.gameObject.name == "Suelo" || collision.gameObject.name == "SueloFalso" ? true : false))
+		if (collision.gameObject.name == "Suelo" || collision.gameObject.name == "SueloFalso")
 		{
 			// Only the active character at z = 0 changes the shared flag.
 			if (gameObject.transform.position.z == 0)
@@ -161,7 +157,7 @@ public class CR_Pollo : MonoBehaviour
 	public virtual void OnCollisionExit(UnityEngine.Collision collisionExit)
 	{
 		// Deteccion de fin de colision con suelos
-		if ((collisionExit.gameObject.name == "Suelo" || collisionExit.gameObject.name == "SueloFalso" ? true : false))
+		if (collisionExit.gameObject.name == "Suelo" || collisionExit.gameObject.name == "SueloFalso")
 		{
 			if (gameObject.transform.position.z == 0)
 			{

@@ -30,21 +30,19 @@ public class CR_Slime : MonoBehaviour
 	}
 	public void Update()
 	{
-		bool verdadero = true;
 		// Scroll para salir del fondo de pantalla
-		if ((!(gameObject.transform.position.y >= -3) ? true : false))
+		if (!(gameObject.transform.position.y >= -3))
 		{
-			int nuevaY = -1;
 			UnityEngine.Vector3 posicion = gameObject.transform.position;
-			posicion.y = nuevaY;
+			posicion.y = -1;
 			gameObject.transform.position = posicion;
 		}
 		// Manipulacion del personaje
-		if ((transform.position.z == 20 ? true : false) && ((bool)((UnityEngine.SpriteRenderer)GetComponent(typeof(UnityEngine.SpriteRenderer))).enabled == verdadero))
+		if (transform.position.z == 20 && ((UnityEngine.SpriteRenderer)GetComponent(typeof(UnityEngine.SpriteRenderer))).enabled)
 		{
 			((UnityEngine.SpriteRenderer)GetComponent(typeof(UnityEngine.SpriteRenderer))).enabled = false;
 		}
-		if ((transform.position.z == 0 ? true : false))
+		if (transform.position.z == 0)
 		{
 			if (!((UnityEngine.SpriteRenderer)GetComponent(typeof(UnityEngine.SpriteRenderer))).enabled)
 			{
@@ -52,19 +50,19 @@ public class CR_Slime : MonoBehaviour
 			}
 			// Here the extra pull is added before the click is read, the reverse of CR_Pollo; this
 			// does not change the jump, which sets the velocity directly.
-			GetComponent<Rigidbody>().AddForce(new UnityEngine.Vector3((int)0, -10 * UnityEngine.Time.deltaTime, (int)0), UnityEngine.ForceMode.VelocityChange);
+			GetComponent<Rigidbody>().AddForce(new UnityEngine.Vector3(0, -10 * UnityEngine.Time.deltaTime, 0), UnityEngine.ForceMode.VelocityChange);
 			ClickEnPantalla = string.Empty;
 			Rayo = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
-			if ((UnityEngine.Physics.Raycast(Rayo, out Hit) && UnityEngine.Input.GetMouseButtonDown(0) ? true : false))
+			if (UnityEngine.Physics.Raycast(Rayo, out Hit) && UnityEngine.Input.GetMouseButtonDown(0))
 			{
 				ClickEnPantalla = Hit.collider.name;
 			}
 			// No in-air action: a click while airborne does nothing.
-			if ((ClickEnPantalla == "UsarHabilidad" && SlimeAterrizo == verdadero ? true : false))
+			if (ClickEnPantalla == "UsarHabilidad" && SlimeAterrizo)
 			{
 				// Replaces the whole velocity, so any sideways motion stops and the takeoff is
 				// always 7 up.
-				GetComponent<Rigidbody>().velocity = new UnityEngine.Vector3((int)0, (int)7, (int)0);
+				GetComponent<Rigidbody>().velocity = new UnityEngine.Vector3(0, 7, 0);
 				// Cleared at once so the animation below shows the airborne state in the same
 				// frame.
 				SlimeAterrizo = false;
@@ -72,11 +70,11 @@ public class CR_Slime : MonoBehaviour
 				Escenario.UsosSlime++;
 				PlaySonido1();
 			}
-			if ((!SlimeAterrizo ? true : false))
+			if (!SlimeAterrizo)
 			{
 				anim.SetBool("SlimeGround", false);
 			}
-			if ((SlimeAterrizo == verdadero ? true : false))
+			if (SlimeAterrizo)
 			{
 				anim.SetBool("SlimeGround", true);
 			}
@@ -85,25 +83,25 @@ public class CR_Slime : MonoBehaviour
 	public virtual void PlaySonido1()
 	{
 		// Sonidos del personaje
-		if ((((bool)(gameObject.name == "Slime" || gameObject.name == "MagmaCube" ? true : false)) ? true : false))
+		if (gameObject.name == "Slime" || gameObject.name == "MagmaCube")
 		{
 			clip = (UnityEngine.AudioClip)UnityEngine.Resources.Load("SFX/SlimeSaltoSFX");
 			Sonidos.PlayOneShot(clip, 1.5f);
 		}
-		if ((((bool)(gameObject.name == "Chomp" ? true : false)) ? true : false))
+		if (gameObject.name == "Chomp")
 		{
 			clip = (UnityEngine.AudioClip)UnityEngine.Resources.Load("SFX/ChompSFX");
 			Sonidos.PlayOneShot(clip, 1);
 		}
-		if ((((bool)(gameObject.name == "HombreLobo" ? true : false)) ? true : false))
+		if (gameObject.name == "HombreLobo")
 		{
 			clip = (UnityEngine.AudioClip)UnityEngine.Resources.Load("SFX/HombreLoboSaltoSFX");
 			Sonidos.PlayOneShot(clip, 3.3f);
 		}
-		if ((((bool)(gameObject.name == "Ratatta" ? true : false)) ? true : false))
+		if (gameObject.name == "Ratatta")
 		{
 			// Range(0, 4) returns 0 to 3, so each of the two clips has an even chance.
-			if ((UnityEngine.Random.Range(0, 4) < 2 ? true : false))
+			if (UnityEngine.Random.Range(0, 4) < 2)
 			{
 				clip = (UnityEngine.AudioClip)UnityEngine.Resources.Load("SFX/Ratatta1SFX");
 				UnityEngine.Debug.Log("Rat1");
@@ -122,17 +120,17 @@ public class CR_Slime : MonoBehaviour
 	/// </summary>
 	public virtual void PlaySonido2()
 	{
-		if ((((bool)(gameObject.name == "Slime" || gameObject.name == "MagmaCube" ? true : false)) ? true : false))
+		if (gameObject.name == "Slime" || gameObject.name == "MagmaCube")
 		{
 			clip = (UnityEngine.AudioClip)UnityEngine.Resources.Load("SFX/SlimeAterrizaSFX");
 			Sonidos.PlayOneShot(clip, 1.5f);
 		}
-		if ((((bool)(gameObject.name == "Chomp" ? true : false)) ? true : false))
+		if (gameObject.name == "Chomp")
 		{
 			clip = (UnityEngine.AudioClip)UnityEngine.Resources.Load("SFX/ChompAterrizaSFX");
 			Sonidos.PlayOneShot(clip, 0.7f);
 		}
-		if ((((bool)(gameObject.name == "HombreLobo" ? true : false)) ? true : false))
+		if (gameObject.name == "HombreLobo")
 		{
 			clip = (UnityEngine.AudioClip)UnityEngine.Resources.Load("SFX/HombreLoboAterrizaSFX");
 			Sonidos.PlayOneShot(clip, 2.2f);
@@ -141,14 +139,13 @@ public class CR_Slime : MonoBehaviour
 	public virtual void OnCollisionEnter(UnityEngine.Collision collision)
 	{
 		// Deteccion de colision con suelos
-		bool verdadero = true;
-		if ((collision.gameObject.name == "Suelo" || collision.gameObject.name == "SueloFalso" ? true : false))
+		if (collision.gameObject.name == "Suelo" || collision.gameObject.name == "SueloFalso")
 		{
 			if (gameObject.transform.position.z == 0)
 			{
 				// Enter happens once per contact, so the landing sound plays only once per
 				// landing; the flag is then cleared even when no sound plays.
-				if ((RecienSaltado == verdadero ? true : false))
+				if (RecienSaltado)
 				{
 					PlaySonido2();
 				}
@@ -159,7 +156,7 @@ public class CR_Slime : MonoBehaviour
 	public virtual void OnCollisionStay(UnityEngine.Collision collision)
 	{
 		// Deteccion de colision con suelos
-		if ((collision.gameObject.name == "Suelo" || collision.gameObject.name == "SueloFalso" ? true : false))
+		if (collision.gameObject.name == "Suelo" || collision.gameObject.name == "SueloFalso")
 		{
 			if (gameObject.transform.position.z == 0)
 			{
@@ -172,7 +169,7 @@ public class CR_Slime : MonoBehaviour
 	public virtual void OnCollisionExit(UnityEngine.Collision collisionExit)
 	{
 		// Deteccion de fin de colision con suelos
-		if ((collisionExit.gameObject.name == "Suelo" || collisionExit.gameObject.name == "SueloFalso" ? true : false))
+		if (collisionExit.gameObject.name == "Suelo" || collisionExit.gameObject.name == "SueloFalso")
 		{
 			if (gameObject.transform.position.z == 0)
 			{
