@@ -52,16 +52,14 @@ public class CR_Creeper : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		GameObject gameObject;
+		GameObject gota;
 		// Anything below y -3 is snapped up to y -1, so the y -10 removal test below never fires
 		// on its own.
 		if (!(this.gameObject.transform.position.y >= -3f))
 		{
 			Vector3 position = this.gameObject.transform.position;
-			float num = (position.y = -1f);
-			Vector3 vector;
-			this.gameObject.transform.position = vector = position;
+			position.y = -1f;
+			this.gameObject.transform.position = position;
 		}
 		// Destroy takes effect at frame end, so the rest of this Update still runs on this frame.
 		if (this.transform.position.x < -15f || !(this.transform.position.y >= -10f))
@@ -69,7 +67,7 @@ public class CR_Creeper : MonoBehaviour
 			UnityEngine.Object.Destroy(this.gameObject, 0f);
 		}
 		// Enemies parked at z 20 are hidden; only those at z 0 are shown, moved and given input.
-		if (this.transform.position.z == 20f && ((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).enabled == flag)
+		if (this.transform.position.z == 20f && ((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).enabled)
 		{
 			((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).enabled = false;
 		}
@@ -91,9 +89,8 @@ public class CR_Creeper : MonoBehaviour
 			if (GameObject.Find("Miau") == null && !this.SigueCorriendo)
 			{
 				Vector3 position2 = this.transform.position;
-				float num2 = (position2.x = this.transform.position.x - 6f * Time.deltaTime);
-				Vector3 vector2;
-				this.transform.position = vector2 = position2;
+				position2.x = this.transform.position.x - 6f * Time.deltaTime;
+				this.transform.position = position2;
 				this.anim.SetBool("CreeperIdle", true);
 				this.Sonidos.Stop();
 			}
@@ -102,79 +99,75 @@ public class CR_Creeper : MonoBehaviour
 				this.Miau = GameObject.Find("Miau");
 				// Positive while the enemy is right of "Miau"; at 10 units or less it stops
 				// approaching.
-				this.DistanciaMiau = (float)(this.gameObject.transform.position.x - this.Miau.transform.position.x);
+				this.DistanciaMiau = this.gameObject.transform.position.x - this.Miau.transform.position.x;
 			}
 			if (GameObject.Find("Miau") != null && !(this.DistanciaMiau <= 10f) && !this.SigueCorriendo)
 			{
 				Vector3 position3 = this.transform.position;
-				float num3 = (position3.x = this.transform.position.x - 6f * Time.deltaTime);
-				Vector3 vector3;
-				this.transform.position = vector3 = position3;
+				position3.x = this.transform.position.x - 6f * Time.deltaTime;
+				this.transform.position = position3;
 				this.anim.SetBool("CreeperIdle", true);
 			}
 			// Once SigueCorriendo is set, the enemy keeps this branch even when far from "Miau",
 			// so the sweat-drop and sound logic still runs until SeguirCorriendo clears it.
-			if (GameObject.Find("Miau") != null && this.DistanciaMiau <= 10f || this.SigueCorriendo == flag)
+			if (GameObject.Find("Miau") != null && this.DistanciaMiau <= 10f || this.SigueCorriendo)
 			{
 				Vector3 position4 = this.transform.position;
 				// Drift is 0.01 units per second, so the enemy looks stationary while close.
-				float num4 = (position4.x = this.transform.position.x + 0.01f * Time.deltaTime);
-				Vector3 vector4;
-				this.transform.position = vector4 = position4;
+				position4.x = this.transform.position.x + 0.01f * Time.deltaTime;
+				this.transform.position = position4;
 				this.anim.SetBool("CreeperIdle", false);
 				// The "Uff" name check allows at most one sweat-drop in the scene at a time.
-				if (this.ClickEnPantalla == "UsarHabilidad" && GameObject.Find("Uff") == null || (this.SigueCorriendo == flag && GameObject.Find("Uff") == null))
+				if (this.ClickEnPantalla == "UsarHabilidad" && GameObject.Find("Uff") == null || (this.SigueCorriendo && GameObject.Find("Uff") == null))
 				{
 					// The active character is the one whose z is exactly 0; every Personaje field
 					// must have been found in Start, or this throws.
 					if (this.PersonajeOcelote.transform.position.z == 0f || this.PersonajeGatoGordo.transform.position.z == 0f || this.PersonajeYoshi.transform.position.z == 0f || this.PersonajeMomia.transform.position.z == 0f || this.PersonajePikachu.transform.position.z == 0f)
 					{
-						gameObject = (GameObject)UnityEngine.Object.Instantiate(this.Gotas, this.gameObject.transform.position, this.transform.rotation);
-						gameObject.name = "Uff";
+						gota = UnityEngine.Object.Instantiate(this.Gotas, this.gameObject.transform.position, this.transform.rotation);
+						gota.name = "Uff";
 						// Offsets place the drop over each character's head; if several characters
 						// sat at z 0, the last matching block would win.
 						if (this.PersonajeOcelote.transform.position.z == 0f || (this.PersonajeGatoGordo.transform.position.z == 0f))
 						{
-							Vector3 vector5 = gameObject.transform.position;
+							Vector3 vector5 = gota.transform.position;
 							vector5.x = this.gameObject.transform.position.x - 1.2f;
-							gameObject.transform.position = vector5;
-							vector5 = gameObject.transform.position;
+							gota.transform.position = vector5;
+							vector5 = gota.transform.position;
 							vector5.y = this.gameObject.transform.position.y + 2f;
-							gameObject.transform.position = vector5;
+							gota.transform.position = vector5;
 						}
 						if (this.PersonajeYoshi.transform.position.z == 0f)
 						{
-							Vector3 vector6 = gameObject.transform.position;
+							Vector3 vector6 = gota.transform.position;
 							vector6.x = this.gameObject.transform.position.x - 1.8f;
-							gameObject.transform.position = vector6;
-							vector6 = gameObject.transform.position;
+							gota.transform.position = vector6;
+							vector6 = gota.transform.position;
 							vector6.y = this.gameObject.transform.position.y + 1.4f;
-							gameObject.transform.position = vector6;
+							gota.transform.position = vector6;
 						}
 						if (this.PersonajeMomia.transform.position.z == 0f)
 						{
-							Vector3 vector7 = gameObject.transform.position;
+							Vector3 vector7 = gota.transform.position;
 							vector7.x = this.gameObject.transform.position.x - 0.9f;
-							gameObject.transform.position = vector7;
-							vector7 = gameObject.transform.position;
+							gota.transform.position = vector7;
+							vector7 = gota.transform.position;
 							vector7.y = this.gameObject.transform.position.y + 2f;
-							gameObject.transform.position = vector7;
+							gota.transform.position = vector7;
 						}
 						if (this.PersonajePikachu.transform.position.z == 0f)
 						{
-							Vector3 vector8 = gameObject.transform.position;
+							Vector3 vector8 = gota.transform.position;
 							vector8.x = this.gameObject.transform.position.x - 0.8f;
-							gameObject.transform.position = vector8;
-							vector8 = gameObject.transform.position;
+							gota.transform.position = vector8;
+							vector8 = gota.transform.position;
 							vector8.y = this.gameObject.transform.position.y + 2.9f;
-							gameObject.transform.position = vector8;
+							gota.transform.position = vector8;
 						}
 						// Setting z to -1 draws the drop in front of sprites at z 0.
-						int num13 = -1;
-						Vector3 position5 = gameObject.transform.position;
-						float num14 = (position5.z = num13);
-						Vector3 vector9;
-						gameObject.transform.position = vector9 = position5;
+						Vector3 position5 = gota.transform.position;
+						position5.z = -1;
+						gota.transform.position = position5;
 					}
 				}
 				// Holding the tap keeps SigueCorriendo unset; only after the finger lifts while
@@ -182,7 +175,7 @@ public class CR_Creeper : MonoBehaviour
 				// queued twice.
 				if (this.ClickEnPantalla != "UsarHabilidad" && GameObject.Find("Uff") != null)
 				{
-					this.SigueCorriendo = flag;
+					this.SigueCorriendo = true;
 					if (!this.IsInvoking("SeguirCorriendo"))
 					{
 						this.Invoke("SeguirCorriendo", 0.5f);
@@ -201,8 +194,8 @@ public class CR_Creeper : MonoBehaviour
 		this.SigueCorriendo = false;
 		// Removes whichever object is named "Uff" at that moment, not necessarily the one this
 		// enemy spawned, since the lookup is by name.
-		GameObject gameObject = GameObject.Find("Uff");
-		UnityEngine.Object.Destroy(gameObject.gameObject, 0f);
+		GameObject gota = GameObject.Find("Uff");
+		UnityEngine.Object.Destroy(gota.gameObject, 0f);
 	}
 
 	public virtual void PlaySonido()
