@@ -22,8 +22,7 @@ public class Mute : MonoBehaviour
     /// </summary>
     public virtual void PararMusica()
     {
-        var muted = true;
-        if (Muted != muted)
+        if (!Muted)
         {
             AudioListener.volume = 0.1f;
         }
@@ -38,8 +37,7 @@ public class Mute : MonoBehaviour
     /// </summary>
     public virtual void ContinuarMusica()
     {
-        var muted = true;
-        if (Muted != muted)
+        if (!Muted)
         {
             AudioListener.volume = 1f;
         }
@@ -51,7 +49,6 @@ public class Mute : MonoBehaviour
     
     public virtual void FuncionMutear()
     {
-        var muted = true;
         if (!Muted)
         {
             // Volume, flag and icon change together, so the button always shows the current state.
@@ -67,7 +64,7 @@ public class Mute : MonoBehaviour
                 PlayerPrefs.SetInt("Muted", 0);
             }
         }
-        else if (Muted == muted)
+        else if (Muted)
         {
             // Unmuting goes back to 0.1, the same level PararMusica uses, rather than full volume.
             AudioListener.volume = 0.1f;
