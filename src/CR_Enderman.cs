@@ -28,7 +28,6 @@ public class CR_Enderman : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool visible = true;
 		GameObject polvo;
 		// Falling below -3 snaps the character back to y = -1 instead of letting it drop forever.
 		if ((gameObject.transform.position.y < -3))
@@ -44,7 +43,7 @@ public class CR_Enderman : MonoBehaviour
 			// during the translucent teleport window until Transparencia restores alpha 1.
 			if (((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color.a >= 1)
 			{
-				Recarga += (1 * Time.deltaTime);
+				Recarga += Time.deltaTime;
 				Vector3 posicionCarga = Carga.transform.position;
 				// Bar height tracks charge: at Recarga 0 it sits at 2.695 - 3.7/4.933 = 1.945, and
 				// when full at 2.695, so it rises 0.75 units over the recharge.
@@ -54,7 +53,7 @@ public class CR_Enderman : MonoBehaviour
 		}
 
 		// A depth of 20 hides the character and its bar; the z == 0 block below shows them again.
-		if ((this.transform.position.z == 20) && ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).enabled == visible)
+		if ((this.transform.position.z == 20) && ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).enabled)
 		{
 			((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).enabled = false;
 			MarcoCarga.GetComponent<Renderer>().enabled = false;
@@ -71,27 +70,27 @@ public class CR_Enderman : MonoBehaviour
 				Carga.GetComponent<Renderer>().enabled = true;
 				if ((gameObject.name == "Enderman"))
 				{
-					Carga.GetComponent<Renderer>().material.color = new Color(0.65f, 0.5f, 0.9f, (float)1);
+					Carga.GetComponent<Renderer>().material.color = new Color(0.65f, 0.5f, 0.9f, 1);
 				}
 
 				if ((gameObject.name == "EnderAlbino"))
 				{
-					Carga.GetComponent<Renderer>().material.color = new Color(1.1f, 1.1f, 1.6f, (float)1);
+					Carga.GetComponent<Renderer>().material.color = new Color(1.1f, 1.1f, 1.6f, 1);
 				}
 
 				if ((gameObject.name == "Boo"))
 				{
-					Carga.GetComponent<Renderer>().material.color = new Color(1f, 1.2f, 1.7f, (float)1);
+					Carga.GetComponent<Renderer>().material.color = new Color(1f, 1.2f, 1.7f, 1);
 				}
 
 				if ((gameObject.name == "DamaBlanca"))
 				{
-					Carga.GetComponent<Renderer>().material.color = new Color(1f, 1.2f, 1.7f, (float)1);
+					Carga.GetComponent<Renderer>().material.color = new Color(1f, 1.2f, 1.7f, 1);
 				}
 
 				if ((gameObject.name == "Squirtle"))
 				{
-					Carga.GetComponent<Renderer>().material.color = new Color(0.1f, 0.9f, 1.9f, (float)1);
+					Carga.GetComponent<Renderer>().material.color = new Color(0.1f, 0.9f, 1.9f, 1);
 				}
 			}
 
@@ -102,7 +101,7 @@ public class CR_Enderman : MonoBehaviour
 			Carga.transform.localScale = escala;
 			// VelocityChange ignores mass, so this adds 10 units per second of downward speed each
 			// second regardless of the Rigidbody's mass.
-			GetComponent<Rigidbody>().AddForce(new Vector3((float)0, -10 * Time.deltaTime, (float)0), ForceMode.VelocityChange);
+			GetComponent<Rigidbody>().AddForce(new Vector3(0, -10 * Time.deltaTime, 0), ForceMode.VelocityChange);
 			if (((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).enabled == false)
 			{
 				((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).enabled = true;
@@ -112,7 +111,7 @@ public class CR_Enderman : MonoBehaviour
 			// unless the ray hits a collider on the press frame.
 			ClickEnPantalla = string.Empty;
 			Rayo = Camera.main.ScreenPointToRay(Input.mousePosition);
-			if (Physics.Raycast(Rayo, out Hit) && Input.GetMouseButtonDown((int)0))
+			if (Physics.Raycast(Rayo, out Hit) && Input.GetMouseButtonDown(0))
 			{
 				ClickEnPantalla = Hit.collider.name;
 			}
@@ -165,7 +164,7 @@ public class CR_Enderman : MonoBehaviour
 						clip = (AudioClip)Resources.Load("SFX/SquirtleSFX");
 					}
 
-					Sonidos.PlayOneShot(clip, (float)3);
+					Sonidos.PlayOneShot(clip, 3);
 				}
 			}
 
@@ -184,7 +183,7 @@ public class CR_Enderman : MonoBehaviour
 					posicionPolvo.y = this.transform.position.y - 0.2f;
 					posicionPolvo.z = 1;
 					polvo.transform.position = posicionPolvo;
-					Destroy(polvo.gameObject, (float)1.5f);
+					Destroy(polvo.gameObject, 1.5f);
 					// While a previous Transparencia is pending, the dust, sound and counter still
 					// run but no new fade or invoke is scheduled, so only one restore can be
 					// queued.
@@ -222,7 +221,7 @@ public class CR_Enderman : MonoBehaviour
 						this.gameObject.layer = 10;
 						// Alpha, animator flag and layer 10 stay in effect for 0.6 seconds, then
 						// Transparencia undoes all three, so these must be set before this call.
-						Invoke("Transparencia", (float)0.6f);
+						Invoke("Transparencia", 0.6f);
 					}
 				}
 			}
@@ -237,7 +236,7 @@ public class CR_Enderman : MonoBehaviour
 	{
 		anim.SetBool("EnderTP", false);
 		this.gameObject.layer = 8;
-		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = new Color((float)1, (float)1, (float)1, (float)1);
+		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = new Color(1, 1, 1, 1);
 		PlaySonido2();
 	}
 
